@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class SpawnerforFun : MonoBehaviour
+{
+
+	void Start () 
+    {
+	
+	}
+	
+	void Update () {
+	
+	}
+}
