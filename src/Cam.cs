@@ -85,8 +85,9 @@ public class Cam : MonoBehaviour
     IEnumerator MoveToPosition(Vector3 position, int direction)
     {
         isFollowing = false;
-        // Ends once x reaches or passes the target from the side given by direction.
-        while (direction < 0 && transform.position.x > position.x || direction > 0 && transform.position.x < position.x)
+        // Ends once x comes within 0.01 of the target, or passes it, from the side given by direction;
+        // the Lerp alone only ever comes nearer.
+        while (direction < 0 && transform.position.x > position.x + 0.01f || direction > 0 && transform.position.x < position.x - 0.01f)
         {
             transform.position = Vector3.Lerp(transform.position, new Vector3(position.x, transform.position.y, transform.position.z), Time.deltaTime);
             yield return new WaitForSeconds(Time.deltaTime);
