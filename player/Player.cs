@@ -52,7 +52,7 @@ public static class Player
 					frames = Math.Max(1, (int)Math.Round(Number(words[1], 0, 3600) * 60));
 					break;
 				case "key":
-					Input.keyDown = Enum.Parse<KeyCode>("Alpha" + (int)Number(words[1], 1, 2));
+					Input.keyDown = words[1] == "1" || words[1] == "2" ? Enum.Parse<KeyCode>("Alpha" + words[1]) : throw new FormatException();
 					break;
 				case "axis":
 					Input.horizontal = Number(words[1], -1, 1);
