@@ -38,11 +38,11 @@ public class Cam : MonoBehaviour
 
             if (GlobalVariables.gameBegan)
             {
-                // Level 2 skips the height offset and uses only the lerp below.
+                // Level 2 skips the height offset and uses the lerp below instead.
                 if (isFollowing && GlobalVariables.level != 2)
                     transform.position = Vector3.Lerp(transform.position, new Vector3(boat.position.x, boat.position.y + height, -10),
                     Time.deltaTime * followSpeed);
-                if (isFollowing)
+                else if (isFollowing)
                     transform.position = Vector3.Lerp(transform.position, new Vector3(boat.position.x, boat.position.y, -10),
                       Time.deltaTime * followSpeed);
             }
@@ -112,7 +112,7 @@ public class Cam : MonoBehaviour
         while (time > t)
         {
             // The x and y offsets each fall in [-distance, distance].
-            Vector3 pos = new Vector3(Random.value * distance*2 - distance, Random.value * distance*2 - distance, cam.z)+cam;
+            Vector3 pos = new Vector3(Random.value * distance*2 - distance, Random.value * distance*2 - distance, 0)+cam;
             Camera.main.transform.position = pos;
             // For example, time 0.5 and frequence 20 give 10 jumps, 0.05 s apart.
             t+= 1 / frequence;

@@ -6,11 +6,11 @@ public class NPCSpawner : MonoBehaviour
     /// <summary>
     /// Integer Random.Range excludes the max, so x is between -4 and 3.
     /// </summary>
-    private Vector3 SpawnerLocation = new Vector3(Random.Range(-4, 4), 2f, 0f);
+    private Vector3 SpawnerLocation;
 
      void Start () 
         {
-        
+        SpawnerLocation = new Vector3(Random.Range(-4, 4), 2f, 0f);
         }
 	
 	     void Update ()
