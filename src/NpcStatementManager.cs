@@ -28,9 +28,9 @@ public class NpcStatementManager : MonoBehaviour
     {
         isAlive = false;
         // Turning off the limb springs makes the body go limp.
-        foreach( SpringJoint2D HGject in LimbsWithForse)
+        foreach( SpringJoint2D limb in LimbsWithForse)
         {
-            HGject.enabled = false;
+            limb.enabled = false;
         }
         // A loss only counts while sailing and before a win.
         if (GlobalVariables.gameBegan&&!GlobalVariables.win)
