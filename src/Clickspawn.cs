@@ -10,7 +10,7 @@ public class Clickspawn : MonoBehaviour
 		      {
                 // The extra 10 in z gives ScreenToWorldPoint a depth of 10 units in front of the
                 // camera.
-                GameObject newBrick = (GameObject)Instantiate(Brick, Camera.main.ScreenToWorldPoint(Input.mousePosition+new Vector3(0f,0f, 10f)), Brick.transform.rotation);
+                GameObject newBrick = Instantiate(Brick, Camera.main.ScreenToWorldPoint(Input.mousePosition+new Vector3(0f,0f, 10f)), Brick.transform.rotation);
                 newBrick.transform.Rotate(0f, 0f, Random.Range(0, 0));
                 newBrick.transform.localScale = new Vector3(Random.Range(1f,2f), 0.6f, 1f)*0.4f;
                 // Mass follows area: x scale 0.6 and y 0.24 give 0.6 × 0.24 × 5 = 0.72.

@@ -5,7 +5,7 @@ public class MouseDrag : MonoBehaviour
     {
         spring = gameObject.GetComponent<SpringJoint2D>();
         // The anchor starts at the object itself, so an enabled spring pulls nowhere.
-        spring.connectedAnchor = (Vector2)gameObject.transform.position;
+        spring.connectedAnchor = gameObject.transform.position;
         gameObject.AddComponent<LineRenderer>();
     }
 
@@ -14,7 +14,7 @@ public class MouseDrag : MonoBehaviour
         if (GlobalVariables.canDrag)
         {//attaches spring on mousedown
             spring.enabled = true;
-            spring.connectedAnchor = (Vector2)gameObject.transform.position; // anchors the spring at the object's current position
+            spring.connectedAnchor = gameObject.transform.position; // anchors the spring at the object's current position
         }
     }
 
@@ -23,8 +23,8 @@ public class MouseDrag : MonoBehaviour
         // Needs the spring enabled, so a press made while dragging was off moves nothing.
         if (spring.enabled && GlobalVariables.canDrag)
         {//stores current mouse position and pulls object towards it
-            // The Vector2 cast drops z, so the anchor sits in the 2D plane.
-            Vector2 mousePos = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            // Storing it as a Vector2 drops z, so the anchor sits in the 2D plane.
+            Vector2 mousePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             spring.connectedAnchor = mousePos;
         }
     }

@@ -18,7 +18,7 @@ public class NPCSpawner : MonoBehaviour
         // Key 1 spawns a Character at the stored spot and then picks the next spot.
         if (Input.GetKeyDown("1"))
 		      {
-                GameObject newCharacter = (GameObject)Instantiate(Character, SpawnerLocation, Quaternion.identity);
+                Instantiate(Character, SpawnerLocation, Quaternion.identity);
                 SpawnerLocation = new Vector3(Random.Range(-4, 4), 2f, 0f);
             }
 	      }

@@ -61,10 +61,10 @@ namespace UnityEngine
 		/// Copies a game object with its children and components into the scene; fields that point at
 		/// parts of the original point at their copies.
 		/// </summary>
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
 			var map = new Dictionary<Object, Object>();
-			GameObject copy = Copy((GameObject)original, null, map);
+			GameObject copy = Copy(original as GameObject, null, map);
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
 			foreach (Component c in map.Values.OfType<Component>())
@@ -86,7 +86,7 @@ namespace UnityEngine
 					}
 				}
 			}
-			return copy;
+			return copy as T;
 		}
 
 		static object CopyOf(object value, Dictionary<Object, Object> map)
