@@ -107,18 +107,18 @@ public class Cam : MonoBehaviour
     {
         isFollowing = false;
         // The start position is restored when the shake ends.
-        Vector3 cam= Camera.main.transform.position;
+        Vector3 startPosition= Camera.main.transform.position;
         float t = 0;
         while (time > t)
         {
             // The x and y offsets each fall in [-distance, distance].
-            Vector3 pos = new Vector3(Random.value * distance*2 - distance, Random.value * distance*2 - distance, 0)+cam;
+            Vector3 pos = new Vector3(Random.value * distance*2 - distance, Random.value * distance*2 - distance, 0)+startPosition;
             Camera.main.transform.position = pos;
             // For example, time 0.5 and frequence 20 give 10 jumps, 0.05 s apart.
             t+= 1 / frequence;
             yield return new WaitForSeconds(1 / frequence);
         }
-        Camera.main.transform.position = cam;
+        Camera.main.transform.position = startPosition;
         isFollowing = true;
     }
 }
