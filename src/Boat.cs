@@ -41,7 +41,7 @@ public class Boat : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D collision)
     {
-        if(collision.GetComponent<Collider2D>().tag.Equals("LevelEnd"))
+        if(collision.tag.Equals("LevelEnd"))
         {
             GlobalVariables.currentLevelState = 2;
         }

@@ -11,7 +11,7 @@ public class UI : MonoBehaviour {
 
     public void SetSail()
     {
-        GetComponent<Transform>().GetComponent<Animator>().SetBool("CloseMenu", true);
+        GetComponent<Animator>().SetBool("CloseMenu", true);
         // Deactivation waits 2 s after CloseMenu is set, giving the menu animation time to run.
         StartCoroutine("setEnable");
     }
